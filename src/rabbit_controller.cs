@@ -54,7 +54,7 @@ public class rabbit_controller : MonoBehaviour {
 
 	//Update the button press for TouchScreen or Spacebar.
 	void Update () {
-		if (Input.GetKeyDown (KeyCode.Space) || Input.GetMouseButtonDown(0)) {
+		if ((Input.GetKeyDown (KeyCode.Space) || Input.GetMouseButtonDown(0)) && LevelSettings.gameStarted) {
 			buttonPressed = true;	//Button Pressed.
 		}
 	}
@@ -66,8 +66,8 @@ public class rabbit_controller : MonoBehaviour {
 		if (win || isDead) {		//Checking if the rabbit is dead or rabbit has won.
 			return;
 		}
-		// A tap made while in the air or paused is dropped, not queued, because buttonPressed is
-		// cleared below in every case.
+		// A tap made while in the air is dropped, not queued, because buttonPressed is cleared
+		// below in every case. Update latches none while paused.
 		if (buttonPressed && isGrounded && LevelSettings.gameStarted) {		//If a button is pressed
 																			//and the rabbit is on ground
 																			//and the game has started.
