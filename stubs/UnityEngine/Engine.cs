@@ -46,7 +46,7 @@ namespace UnityEngine {
 				routines.Remove (r);
 				Resume (r.Key);
 			}
-			Time.time += 0.02f * Time.timeScale;
+			Time.time += Time.deltaTime;
 			Time.frameCount++;
 			Input.pressed.Clear ();
 		}

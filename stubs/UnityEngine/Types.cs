@@ -18,9 +18,10 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
+		public const float fixedDeltaTime = 0.02f;	//One frame is one fixed step
 		public static float timeScale = 1, time;	//time is scaled
 		public static int frameCount;
-		public static float deltaTime { get { return 0.02f * timeScale; } }	//The fixed step
+		public static float deltaTime { get { return fixedDeltaTime * timeScale; } }
 	}
 
 	public static class Mathf {
@@ -51,7 +52,7 @@ namespace UnityEngine {
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
 		public void AddForce (Vector2 force) {	//Mass 1, over one fixed step
-			velocity = new Vector2 (velocity.x + force.x * 0.02f, velocity.y + force.y * 0.02f);
+			velocity = new Vector2 (velocity.x + force.x * Time.fixedDeltaTime, velocity.y + force.y * Time.fixedDeltaTime);
 		}
 	}
 
