@@ -152,7 +152,6 @@ public class rabbit_controller : MonoBehaviour {
 				print ("Showing Ads");
 				googleAdMob.instance.RequestInterstitial ();	//Calling AdMob interstitial closable Ad.
 			}
-			score_controller.tries ++;
 			if (!failAud.isPlaying) {				//Checking if the gameOver audio is not playing.
 				failAud.Play ();					//If the audio is not playing then play the audio.
 			}

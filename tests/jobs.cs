@@ -157,6 +157,7 @@ public class jobs {
 		play ("click Play", "click Level 1", "move rabbit 0 -2");
 		Assert.True (rabbit_controller.isDead);
 		Assert.Equal (1, googleAdMob.instance.requests);		//tries reached 9
+		Assert.Equal (9, score_controller.tries);				//One death counts once
 		GameObject board = GameObject.Find ("gameOver(Clone)");
 		Assert.Equal (Camera.main.transform.position.x, board.transform.position.x);
 		Assert.Equal (-0.3f, board.transform.position.z);
