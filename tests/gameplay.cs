@@ -1,4 +1,4 @@
-// One test a job, through the scenes that example/ builds; taps, keys and contacts go as the commands do.
+// What the game does, through the scenes that example/ builds; taps, keys and contacts go as the commands do.
 using System;
 using System.IO;
 using System.Linq;
@@ -9,10 +9,10 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class jobs {
+public class gameplay {
 	StringWriter output = new StringWriter ();
 
-	public jobs () {	//Statics outlive a test
+	public gameplay () {	//Statics outlive a test
 		PlayerPrefs.DeleteAll ();
 		Time.timeScale = 1;
 		score_controller.tries = 0;
